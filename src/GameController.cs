@@ -771,8 +771,8 @@ public GameObject[] PMapa;
                             {
                                 int i = 0;
                                 // The index only moves forward when an entry is skipped because
-                                // the backpack is full; a looted entry is removed from the list so
-                                // the same index now points to the next one.
+                                // the backpack is full; a looted entry is removed from whatToLoot,
+                                // startCount and P alike, so the same index now points to the next one.
                                 while (i < item.whatToLoot.Count)
                                 {
                                     int cc = item.startCount[i];
@@ -800,6 +800,8 @@ public GameObject[] PMapa;
 
                                         LootTheItem(item.whatToLoot[i].type, cc);
                                         item.whatToLoot.RemoveAt(i);
+                                        item.startCount.RemoveAt(i);
+                                        item.P.RemoveAt(i);
                                     }
                                 }
                             }

@@ -192,7 +192,7 @@ public class PlayerControl : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider col) 
 	{
-		if (col.gameObject.tag == "Water") {speed = 1;}
+		if (col.gameObject.tag == "Water") {speed = 2f;}
 	}
 
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InventoryItem : MonoBehaviour
+{
+	public ItemType type;
+	public int count;
+	[HideInInspector]
+	public Inventory parentInventory;
+}
