@@ -104,7 +104,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		internal static string F(string f, params object[] a) => string.Format(CultureInfo.InvariantCulture, f, a);
+		// Small negatives print as 0.0, not -0.0.
+		internal static string F(string f, params object[] a) => string.Format(CultureInfo.InvariantCulture, f, Array.ConvertAll(a, o => (object)(MathF.Round((float)o, 4) + 0f)));
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Min(float a, float b) => a < b ? a : b;
