@@ -86,18 +86,18 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
 		{
 			var n = direction.normalized;
 			hitInfo = default;
-			if (n.y >= 0 || origin.y < 0 || origin.y / -n.y > maxDistance) return false;
+			if (n.y >= 0 || origin.y < 0) return false;
 			hitInfo.distance = origin.y / -n.y;
 			hitInfo.point = origin + n * hitInfo.distance;
 			return true;
 		}
 	}
 
-	public class Collider : Component { public bool isTrigger; }
+	public class Collider : Component { }
 
 	public class CharacterController : Collider
 	{
@@ -115,7 +115,6 @@ namespace UnityEngine
 		Dictionary<string, float> floats = new();
 		public void SetTrigger(string name) => triggers.Add(name);
 		public void SetFloat(string name, float value) => floats[name] = value;
-		public float GetFloat(string name) => floats.GetValueOrDefault(name);
 	}
 
 	public class AudioSource : Behaviour

@@ -10,13 +10,12 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) : this(x, y, 0) { }
-		public static readonly Vector3 zero = new(0, 0, 0), one = new(1, 1, 1), up = new(0, 1, 0), down = new(0, -1, 0),
-			forward = new(0, 0, 1), back = new(0, 0, -1), right = new(1, 0, 0), left = new(-1, 0, 0);
+		public static readonly Vector3 zero = new(0, 0, 0), one = new(1, 1, 1), up = new(0, 1, 0),
+			forward = new(0, 0, 1), right = new(1, 0, 0);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator -(Vector3 a) => new(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => a * d;
 		public static Vector3 operator /(Vector3 a, float d) => new(a.x / d, a.y / d, a.z / d);
 		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-9f;
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -26,7 +25,6 @@ namespace UnityEngine
 		public float magnitude => Mathf.Sqrt(sqrMagnitude);
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static Vector3 Scale(Vector3 a, Vector3 b) => new(a.x * b.x, a.y * b.y, a.z * b.z);
 		public override string ToString() => Mathf.F("({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
@@ -34,13 +32,7 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static readonly Vector2 zero = new(0, 0);
 		public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => a * d;
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
-		public float magnitude => Mathf.Sqrt(x * x + y * y);
-		public override string ToString() => Mathf.F("({0:F1}, {1:F1})", x, y);
 	}
 
 	public struct Quaternion
@@ -82,7 +74,6 @@ namespace UnityEngine
 				return c < 3e-4 ? new(ax, A(Math.Atan2(2 * (W * Y - X * Z), 1 - 2 * (Y * Y + Z * Z))), 0)
 					: new(ax, A(Math.Atan2(2 * (X * Z + W * Y), 1 - 2 * (X * X + Y * Y))), A(Math.Atan2(r10, r11)));
 			}
-			set => this = Euler(value);
 		}
 		static float A(double r)
 		{
@@ -97,32 +88,22 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static readonly Color white = new(1, 1, 1), black = new(0, 0, 0), clear = new(0, 0, 0, 0);
-		public override string ToString() => Mathf.F("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+		public static readonly Color white = new(1, 1, 1);
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		// Small negatives print as 0.0, not -0.0.
 		internal static string F(string f, params object[] a) => string.Format(CultureInfo.InvariantCulture, f, Array.ConvertAll(a, o => (object)(MathF.Round((float)o, 4) + 0f)));
 		public static float Max(float a, float b) => a > b ? a : b;
-		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Min(float a, float b) => a < b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
-		public static float Abs(float f) => Math.Abs(f);
 		public static float Sin(float f) => (float)Math.Sin(f);
-		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
-		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Round(float f) => (float)Math.Round(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f);
-		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
-		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 	}
 
@@ -130,8 +111,6 @@ namespace UnityEngine
 	{
 		static System.Random r = new();
 		public static int Range(int min, int max) => r.Next(min, max);
-		public static float Range(float min, float max) => min + value * (max - min);
-		public static float value => (float)r.NextDouble();
 		public static void InitState(int seed) => r = new(seed);
 	}
 }

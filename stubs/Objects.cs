@@ -157,7 +157,6 @@ namespace UnityEngine
 			foreach (var r in routines.ToArray())
 				if (r.frame != Time.frameCount && Time.time >= r.due && routines.Contains(r) && !Step(r)) routines.Remove(r);
 		}
-		public void StopAllCoroutines() => routines.Clear();
 		static bool Step(Routine r)
 		{
 			r.frame = Time.frameCount;
@@ -193,9 +192,7 @@ namespace UnityEngine
 			set => localRotation = p is null ? value : Quaternion.Inverse(p.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 		public Transform Find(string name) => children.Find(c => c.name == name);
 		public Transform GetChild(int i) => children[i];
 		public int childCount => children.Count;
