@@ -17,6 +17,8 @@ public class SurvivalAndServiceTests
 		g.Run("wait 120");
 		Assert.Equal(80f, g.pd.fulnessCurrent, 0.1);
 		Assert.Equal(75f, g.pd.energyCurrent, 0.1);
+		g.Run("GameController.AddEnergy 5");
+		Assert.Equal(80f, g.pd.energyCurrent, 0.1);
 		Assert.Equal(100f, g.pd.healthCurrent);
 
 		g.pd.warmcurrent = 0f;
