@@ -487,7 +487,8 @@ public GameObject[] PMapa;
 		{
 			int c = PlayerPrefs.HasKey("item" + (int)it) ? PlayerPrefs.GetInt("item" + (int)it) : 0;
 
-			for (int i = 0; i < c; i++)
+			// Kinds already held (the starting fists) are only topped up to the saved count.
+			for (int i = InventoryBackpack.Instance.Count(it); i < c; i++)
 			{
 				LootTheItem(it);
 			}

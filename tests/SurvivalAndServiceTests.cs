@@ -100,7 +100,7 @@ public class SurvivalAndServiceTests
 		g.Run("GameController.AddItems", "GameController.LootTheItem YHat", "GameController.LootTheItem YHat", "GameController.Wear YHat",
 			"stick 1 0", "wait 2", "stick 0 0", "wait 400", "GameController.PlayerXPAdd 40", "GameController.SaveAllItems");
 		string before = g.Run("show");
-		string backpack = Backpack().Replace("Fists 1", "Fists 2");
+		string backpack = Backpack();
 		float balance = g.gc.balanceBar.balanceValue;
 		g = new Game(false);
 		string after = g.Run("show");
