@@ -245,10 +245,9 @@ public class Host
 			Input.keysDown.Add(key);
 			Frame();
 		}
-		else if ((w[0] == "enter" || w[0] == "exit") && GameObject.Find(arg ?? "")?.GetComponent<Collider>() != null)
+		else if ((w[0] == "enter" || w[0] == "exit") && GameObject.Find(arg ?? "")?.GetComponent<Collider>() is Collider other)
 		{
-			Collider other = GameObject.Find(arg).GetComponent<Collider>();
-			foreach (MonoBehaviour b in GameObject.Find("FPSController").components.OfType<MonoBehaviour>())
+			foreach (MonoBehaviour b in gc.pltr.gameObject.components.OfType<MonoBehaviour>())
 				Call(b, () => b.Call(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other));
 		}
 		else if (w[0] == "show") Show();

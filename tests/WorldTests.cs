@@ -41,7 +41,7 @@ public class WorldTests
 	{
 		Game g = new Game();
 		g.pd.InventoryMaxSize = 2;
-		string output = g.Run("enter Tree", "GameController.LootTheItem");
+		g.Run("enter Tree", "GameController.LootTheItem");
 		Assert.True(Game.Count(ItemType.Wood) > 0);
 		LootItem tree = GameObject.Find("Tree").GetComponent<LootItem>();
 		Assert.Equal(ItemType.Stick, tree.whatToLoot[0].type);
