@@ -154,11 +154,11 @@ public class BalanceBar : MonoBehaviour
 	public void SetBalanceValue (float value, PolymorphType type = PolymorphType.Human)
 	{
 		balanceValue = value;
-		currentType = type;
 
 		if (currentType != type) {
 			TransformTo (type);
 		}
+		currentType = type;
 
 		UpdateBar ();
 	}

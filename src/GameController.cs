@@ -527,6 +527,7 @@ public GameObject[] PMapa;
 			if (have && canCook)
 			{
 				LootTheItem(ItemType.FriedMeat);
+				if (canloot)
                 ConsumeItem(ItemType.Meat);
 				weaponController.CloseInventory();
 				soundFry.Play();

@@ -81,6 +81,7 @@ public class PlayerControl : MonoBehaviour {
 		} 
 		else 
 		{
+			if (controller.isGrounded) vSpeed = 0f;
 			vSpeed -= gravity * Time.deltaTime;
 			tempmove.y = vSpeed;
 			jumptimer = 0.5f;

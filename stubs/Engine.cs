@@ -101,10 +101,13 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
+		public bool isGrounded;
+
 		public void Move(Vector3 motion)
 		{
 			var p = transform.position + motion;
-			if (p.y < 0) p.y = 0;
+			isGrounded = p.y <= 0;
+			if (isGrounded) p.y = 0;
 			transform.position = p;
 		}
 	}
