@@ -279,7 +279,7 @@ public GameObject[] PMapa;
 
 		public void BtnSleep()
 		{
-			bbed.Sleeeep();		
+			bbed.Sleep();		
 		}
 
 		public void PlayerXPAdd(int x)

@@ -8,7 +8,7 @@ public class Sleeping : MonoBehaviour
 {
 	public float morning = 0.33f;
 
-	public void Sleeeep()
+	public void Sleep()
 	{
 		GameController gc = GameController.Instance;
 		gc.daynight.Turn(Mathf.Repeat(morning * 360f - gc.daynight.stime, 360f));
