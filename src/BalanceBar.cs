@@ -42,7 +42,7 @@ public class BalanceBar : MonoBehaviour
 	void Update ()
 	{
 		// At 0.41666666 per second a full meter takes 240 s; at 0.1388889 it takes 720 s.
-		float speed = 0.16666667f;
+		float speed = POLYMORPH_SPEED;
 
 		// Change rules in night
 		if (clock.time < 0.33f)

@@ -5,7 +5,7 @@ public class FollowIzometr : MonoBehaviour {
 
 	public Transform transformtomove;
 	public Vector3 follow;
-	Transform otkl;
+	Transform ownTransform;
 	public float height;
 	public float distX;
 	public float distY;
@@ -14,7 +14,7 @@ public class FollowIzometr : MonoBehaviour {
 
 
 	void Start () {
-		otkl = transform;
+		ownTransform = transform;
 
 	}
 
@@ -28,9 +28,9 @@ public class FollowIzometr : MonoBehaviour {
 	
 	
 			// Only yaw follows the target; pitch and roll are kept.
-			Vector3 peredal = transform.eulerAngles;
-			peredal.y = transformtomove.eulerAngles.y;
-			transform.eulerAngles = peredal;
+			Vector3 angles = transform.eulerAngles;
+			angles.y = transformtomove.eulerAngles.y;
+			transform.eulerAngles = angles;
 	
 			follow=transformtomove.position;
 		

@@ -144,8 +144,8 @@ public GameObject[] PMapa;
 
 		private int pauseCounter = 0;
 		private bool doMakeBots;
-        private float cccrt = 0f;
-        private bool cccrtb = false;
+        private float reloadTimer = 0f;
+        private bool reloadPending = false;
 		private GameObject go = null;
         private float ktk;
         private float ktk2;
@@ -444,8 +444,7 @@ public GameObject[] PMapa;
 
 			// Durability is keyed by index in the weapons array, so reordering that array moves
 			// saved durability onto other weapons.
-			int i = 0;
-			for (i = 0; i < weaponController.weapons.Length; i++)
+			for (int i = 0; i < weaponController.weapons.Length; i++)
 			{
 				PlayerPrefs.SetFloat("WeaponDurability" + i, weaponController.weapons[i].Durability);
 			}
@@ -564,7 +563,7 @@ public GameObject[] PMapa;
 			if (go!=null)
 			{
 				isBuild = true;
-				go = (GameObject)Instantiate(go, hitInfo.point + playerController.transform.forward, go.transform.rotation);
+				go = Instantiate(go, hitInfo.point + playerController.transform.forward, go.transform.rotation);
 				creator.UpdateObj2(go,  ItemsSetup.Instance.itemsDictionary[it].buildMode);
 			}
 			else
@@ -685,9 +684,7 @@ public GameObject[] PMapa;
 
 			if (travelRopeInRange != null)
 			{
-				TravelRope ct = travelRopeInRange.GetComponent<TravelRope>();
-				
-				ct.Travel(!toDown);
+				travelRopeInRange.GetComponent<TravelRope>().Travel(!toDown);
 			}			
 		}
 
@@ -777,7 +774,7 @@ public GameObject[] PMapa;
                                 // startCount and P alike, so the same index now points to the next one.
                                 while (i < item.whatToLoot.Count)
                                 {
-                                    int cc = item.startCount[i];
+                                    int lootCount = item.startCount[i];
 
                                     // A new kind needs a free slot; kinds already held can still
                                     // stack when the backpack is full.
@@ -796,11 +793,11 @@ public GameObject[] PMapa;
                                         {
                                             if (Random.Range(0, 100) < item.P[i])
                                             {
-                                                cc++;
+                                                lootCount++;
                                             }
                                         }
 
-                                        LootTheItem(item.whatToLoot[i].type, cc);
+                                        LootTheItem(item.whatToLoot[i].type, lootCount);
                                         item.whatToLoot.RemoveAt(i);
                                         item.startCount.RemoveAt(i);
                                         item.P.RemoveAt(i);
@@ -1034,7 +1031,7 @@ public GameObject[] PMapa;
 
 
             InventoryItem item = InventoryBackpack.Instance.itemsDictionary[type];
-            InventoryItem newItem = (InventoryItem)Instantiate(item);
+            InventoryItem newItem = Instantiate(item);
             newItem.parentInventory = InventoryBackpack.Instance;
 
 			InventoryEquipped.Instance.AddItem(newItem);
@@ -1268,7 +1265,7 @@ public GameObject[] PMapa;
 
             // The reload is put off and counted in Update with unscaled time, so the 0.7 s wait
             // still runs while timeScale is 0.
-            cccrtb = true;
+            reloadPending = true;
 		}
 
 		private void ClearItem(ItemType it)
@@ -1380,14 +1377,14 @@ public GameObject[] PMapa;
         }
 		void Update()
         {
-            if (cccrtb)
+            if (reloadPending)
             {
-                cccrt+=Time.unscaledDeltaTime;
-                if (cccrt > 0.7f)
+                reloadTimer+=Time.unscaledDeltaTime;
+                if (reloadTimer > 0.7f)
                     {
                                 Application.LoadLevel("game");
                                 Time.timeScale = 1f;
-                                cccrtb = false;
+                                reloadPending = false;
                     }
             }
             

@@ -70,20 +70,20 @@ public class PlayerControl : MonoBehaviour {
 		else
 			movement *= speed;
 
-		Vector3 tempmove = Vector3.zero;
+		Vector3 verticalMove = Vector3.zero;
 		 
 
 		// The first jump can push up for 1.5 s; after that the timer resets to 0.5 s.
 		if (needjump&&jumptimer>0) {
 			
-			tempmove.y += +2;
+			verticalMove.y += 2;
 			jumptimer -= Time.deltaTime;
 		} 
 		else 
 		{
 			if (controller.isGrounded) vSpeed = 0f;
 			vSpeed -= gravity * Time.deltaTime;
-			tempmove.y = vSpeed;
+			verticalMove.y = vSpeed;
 			jumptimer = 0.5f;
 			needjump = false;
 		}
@@ -93,7 +93,7 @@ public class PlayerControl : MonoBehaviour {
 		// With a yaw-only rotation this ends up along the player's forward axis; full stick gives
 		// 0.2 per fixed step for the human.
 		moveDirection= new Vector3 (movement.x,0,0)/10;
-		moveDirection= moveDirection= transform.rotation*moveDirection;
+		moveDirection= transform.rotation*moveDirection;
 		moveDirection= Quaternion.AngleAxis(-90,Vector3.up)*moveDirection;
 
 		if (GetComponent<SwimmingController> ().inWater) 
@@ -107,7 +107,7 @@ public class PlayerControl : MonoBehaviour {
 
 		// Vertical motion is added after the step cycle, so falling does not count toward
 		// footsteps.
-		moveDirection.y = tempmove.y;
+		moveDirection.y = verticalMove.y;
 
 		anim.SetFloat ("Speed_f", movement.x);
 
