@@ -1,4 +1,4 @@
-// The host's part that Unity plays for the game's scripts (shared/HOST.md): builds the scene of
+// The host's part that Unity plays for the game's scripts: builds the scene of
 // objects and wires the inspector's fields, runs the frame loop and takes typed commands.
 using System;
 using System.Collections.Generic;
@@ -109,7 +109,7 @@ public class Host
 		foreach (GameObject build in new[] { gc.btnCreator, gc.btnCreatorCancel, gc.Slider })
 			build.transform.localScale = Vector3.zero;
 
-		// The world: one of each thing the jobs need.
+		// The world: one of each thing the game handles.
 		LootItem tree = Loot("Tree", 0, 5, ItemType.Wood);
 		Entry(tree, ItemType.Wood, 5, 2, 50);
 		Entry(tree, ItemType.Stick, 3, 1, 50);
