@@ -158,7 +158,6 @@ public class BalanceBar : MonoBehaviour
 		if (currentType != type) {
 			TransformTo (type);
 		}
-		currentType = type;
 
 		UpdateBar ();
 	}
